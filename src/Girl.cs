@@ -179,17 +179,17 @@ public class Girl : MonoBehaviour {
         md_v_beach_sprites[d_shoes] = ml_v_beach_shoes;
 
         /*Filling Structures for all sprites*/
-        md_girls_scenes[View.scene_office] = md_office_sprites;
-        md_girls_scenes[View.scene_marriage] = md_marriage_sprites;
-        md_girls_scenes[View.scene_shop] = md_shop_sprites;
-        md_girls_scenes[View.scene_bowling] = md_bowling_sprites;
-        md_girls_scenes[View.scene_beach] = md_beach_sprites;
+        md_girls_scenes[View.m_scene_office] = md_office_sprites;
+        md_girls_scenes[View.m_scene_marriage] = md_marriage_sprites;
+        md_girls_scenes[View.m_scene_shop] = md_shop_sprites;
+        md_girls_scenes[View.m_scene_bowling] = md_bowling_sprites;
+        md_girls_scenes[View.m_scene_beach] = md_beach_sprites;
 
-        md_v_girls_scenes[View.scene_office] = md_v_office_sprites;
-        md_v_girls_scenes[View.scene_marriage] = md_v_marriage_sprites;
-        md_v_girls_scenes[View.scene_shop] = md_v_shop_sprites;
-        md_v_girls_scenes[View.scene_bowling] = md_v_bowling_sprites;
-        md_v_girls_scenes[View.scene_beach] = md_v_beach_sprites;
+        md_v_girls_scenes[View.m_scene_office] = md_v_office_sprites;
+        md_v_girls_scenes[View.m_scene_marriage] = md_v_marriage_sprites;
+        md_v_girls_scenes[View.m_scene_shop] = md_v_shop_sprites;
+        md_v_girls_scenes[View.m_scene_bowling] = md_v_bowling_sprites;
+        md_v_girls_scenes[View.m_scene_beach] = md_v_beach_sprites;
 	}
 	
 	void Start () {
@@ -204,7 +204,7 @@ public class Girl : MonoBehaviour {
     {
         
         // Scene 0 and the cupboard hide the character, and nothing below runs.
-        if (_scene == 0 || _scene == View.scene_cupboard)
+        if (_scene == 0 || _scene == View.m_scene_chooseLocation)
         {
             obj_girl.SetActive(false);
             return;
@@ -212,7 +212,7 @@ public class Girl : MonoBehaviour {
 
         // The shop swaps draw order so slot 3 sits above slot 5; other scenes put slot 3 at 9 and
         // slot 5 at 7.
-        if(_scene == View.scene_shop)
+        if(_scene == View.m_scene_shop)
         {
             ml_girl_items[5].GetComponent<SpriteRenderer>().sortingOrder = 9;
             ml_girl_items[3].GetComponent<SpriteRenderer>().sortingOrder = 10;
@@ -230,13 +230,13 @@ public class Girl : MonoBehaviour {
 
         // ml_vectors and ml_items_on_start_location are indexed from scene_office, so scenes must
         // be numbered consecutively from it.
-        obj_girl.transform.localPosition = ml_vectors[_scene - View.scene_office];
+        obj_girl.transform.localPosition = ml_vectors[_scene - View.m_scene_office];
 
         for (int i = 0; i < ml_girl_items.Count; i++)
         {
             if(i == b_hair_back || i == b_hair_front)
             {
-                if (ml_girl_items[i].ml_items_on_start_location[_scene - View.scene_office])
+                if (ml_girl_items[i].ml_items_on_start_location[_scene - View.m_scene_office])
                 {
                     ml_girl_items[i].m_spr_ren.sprite = md_hair[i][0];
                     ml_girl_items[i].transform.localPosition = md_v_hair[i][0];
@@ -248,7 +248,7 @@ public class Girl : MonoBehaviour {
                 }
             }
 
-            else if (ml_girl_items[i].ml_items_on_start_location[_scene - View.scene_office])
+            else if (ml_girl_items[i].ml_items_on_start_location[_scene - View.m_scene_office])
             {
                 Debug.Log(i);
                 ml_girl_items[i].m_spr_ren.sprite = md_girls_scenes[_scene][i][0];
@@ -328,7 +328,7 @@ public class Girl : MonoBehaviour {
 
     public void f_changeGirlItem(int _but, int _ml_index)
     {
-        mc_audio.f_playPlayer(Audio.m_shrot_tap);
+        mc_audio.f_playPlayer(Audio.clip_player_ChooseDress);
 
         // Picking front hair also sets back hair to the same index, keeping the two lists paired.
         if(_but == b_hair_front)
@@ -378,7 +378,7 @@ public class Girl : MonoBehaviour {
 
         for (int i = 0; i < ml_girl_items.Count; i++)
         {
-            if (ml_girl_items[i].ml_items_on_start_location[View.m_currentScene - View.scene_office])
+            if (ml_girl_items[i].ml_items_on_start_location[View.m_currentScene - View.m_scene_office])
             {
                 if (i == b_hair_back || i == b_hair_front)
                     ml_girl_items[i].m_generatedNum = _num;
@@ -401,12 +401,12 @@ public class Girl : MonoBehaviour {
         {
             if(i == b_hair_back || i == b_hair_front)
             {
-                if(ml_girl_items[i].ml_items_on_start_location[View.m_currentScene - View.scene_office])
+                if(ml_girl_items[i].ml_items_on_start_location[View.m_currentScene - View.m_scene_office])
                 {
                 }
             }
             
-            else if(ml_girl_items[i].ml_items_on_start_location[View.m_currentScene - View.scene_office])
+            else if(ml_girl_items[i].ml_items_on_start_location[View.m_currentScene - View.m_scene_office])
             {
             }
         }
@@ -421,7 +421,7 @@ public class Girl : MonoBehaviour {
         // Only slots visible in the current scene count; hidden slots never block completion.
         for (int i = 0; i < ml_girl_items.Count; i++)
         {
-            if (ml_girl_items[i].ml_items_on_start_location[View.m_currentScene - View.scene_office])
+            if (ml_girl_items[i].ml_items_on_start_location[View.m_currentScene - View.m_scene_office])
             {
                 if (!ml_girl_items[i].f_ifCurrentDressedOn())
                 {
@@ -435,7 +435,8 @@ public class Girl : MonoBehaviour {
             // Cleared first so the next f_turnOffTask generates a fresh outfit.
             m_taskIsRecieved = false;
 
-            mc_audio.f_playPlayer(Audio.m_long_zaruba);
+            mc_audio.f_playPlayer(Audio.clip_player_AllRight);
+            StartCoroutine("c_stars");
 
             f_turnOnTask();
         }

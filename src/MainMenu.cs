@@ -80,7 +80,7 @@ public class MainMenu : MonoBehaviour {
             switch (mc_item.m_index)
             {
                 case m_mainMenu_play: //Play Button
-                    mc_view.f_changeLocation(View.scene_cupboard);
+                    mc_view.f_changeLocation(View.m_scene_chooseLocation);
                     break;
                 case m_mainMenu_ez: //Ez button
                     ManagerGoogle.f_AssessYourSite();
@@ -103,7 +103,7 @@ public class MainMenu : MonoBehaviour {
                     {
                         soundIsTurnedOn = true;
                         Audio.m_isTurnedOn = true;
-                        mc_audio.f_playBack(Audio.m_music_main);
+                        mc_audio.f_playBack(Audio.clip_back_MainMenu);
                         mc_item.GetComponent<SpriteRenderer>().sprite = ml_but_sound[0];
                     }
                     break;

@@ -85,15 +85,15 @@ public class Scene : MonoBehaviour {
             if(mc_button_item.m_index < m_but_back)
             {
                 mc_cupboard.f_showSpritesOnCupBoard(mc_button_item.m_index);
-                mc_audio.f_playPlayer(Audio.m_topot);
+                mc_audio.f_playPlayer(Audio.clip_player_PushButton_Other);
             }
 
             else if(mc_button_item.m_index == m_but_back)
             {
-                mc_audio.f_playPlayer(Audio.m_tap);
+                mc_audio.f_playPlayer(Audio.clip_player_PushButton);
                 // Clearing it makes the next location generate a new task.
                 mc_girl.m_taskIsRecieved = false;
-                mc_view.f_changeLocation(View.scene_cupboard);
+                mc_view.f_changeLocation(View.m_scene_chooseLocation);
             }
         }
 	}

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using Ralvoro.Google.Analytics;
 using Ralvoro.Google.Billing;
-using Ralvoro.Analytics;
 using System;
 
 public class View : MonoBehaviour {

@@ -2,7 +2,6 @@ namespace Ralvoro.Google.Billing {
 	using UnityEngine;
 	using NativeDialogModes;
 	using Ralvoro.Utils;
-	using Ralvoro.Ralvoro;
 	/// <summary>
 	/// Listener registry keyed by event name or numeric id. Each add, remove and dispatch comes in
 	/// forms with and without event data.
@@ -53,8 +52,6 @@ namespace Ralvoro.Google.Billing {
 namespace Ralvoro.Google.Billing {
 	using UnityEngine;
 	using Ralvoro.Utils;
-	using Ralvoro.Exceptions;
-	using Ralvoro.Ralvoro;
 	/// <summary>
 	/// Handlers either take no arguments or receive a CEvent.
 	/// </summary>

@@ -1,0 +1,7 @@
+namespace Ralvoro.Utils {
+	/// <summary>
+	/// The billing listeners' event data; nothing reads a member of it.
+	/// </summary>
+	public class CEvent {
+	}
+}
