@@ -14,6 +14,7 @@ public class GameScene
 	/// <summary>Locations 2 to 7 and the categories the Girl and CupBoard tables hold for each.</summary>
 	public static readonly string[] locations = { "office", "marriage", "shop", "bowling", "beach", "disco" };
 	static readonly int[][] m_categories = { new[] { 7, 6, 5, 1 }, new[] { 7, 4, 8, 3 }, new[] { 7, 5, 3, 2, 4 }, new[] { 7, 5, 2 }, new[] { 7, 5, 2 }, new int[0] };
+	/// <summary>The category buttons, indexed by Scene's m_but_ constants.</summary>
 	static readonly string[] m_categoryNames = { "", "earrings_necklaces", "shoes", "down", "up", "dress", "flowers", "hair", "swimwear" };
 
 	public readonly View view;
@@ -138,7 +139,6 @@ public class GameScene
 		task.girl = view.girl = girlForTask;
 		task.ready_girl = view.ready_girl = girlRoot;
 		girl.m_star_sprren = Make("stars", taskPanel.transform, 2, 0, -0.3f).AddComponent<SpriteRenderer>();
-		girl.ml_stars = Sprites("star", 3);
 
 		// The particles, their reference sprite and the floating item prefab.
 		girl.mc_anime = anime;

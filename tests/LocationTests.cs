@@ -99,7 +99,7 @@ public class LocationTests
 		Assert.Contains("sounds plays player_AllRight at volume 1", Host.reports);
 		Assert.False(game.girl.m_taskIsRecieved);
 		game.Wait(0.2f);
-		Assert.StartsWith("star_", game.girl.m_star_sprren.sprite.name);
+		Assert.StartsWith("stars_", game.girl.m_star_sprren.sprite.name);
 		game.Wait(2);
 		Assert.Null(game.girl.m_star_sprren.sprite);
 		game.Tap("close");
