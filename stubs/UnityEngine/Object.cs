@@ -19,10 +19,10 @@ namespace UnityEngine
 			GameObject source = original as GameObject ?? ((Component)original).gameObject;
 			var map = new Dictionary<Object, Object>();
 			GameObject copy = Copy(source, map);
-			foreach (Component component in map.Values.OfType<Component>())
-				for (Type type = component.GetType(); type != typeof(MonoBehaviour) && type != typeof(Component); type = type.BaseType)
+			foreach (MonoBehaviour behaviour in map.Values.OfType<MonoBehaviour>())
+				for (Type type = behaviour.GetType(); type != typeof(MonoBehaviour); type = type.BaseType)
 					foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-						field.SetValue(component, Remap(field.GetValue(component), map));
+						field.SetValue(behaviour, Remap(field.GetValue(behaviour), map));
 			copy.name = source.name + "(Clone)";
 			copy.transform.position = position;
 			copy.transform.rotation = rotation;
