@@ -30,7 +30,6 @@ namespace UnityEngine
 		/// <summary>What a player would see or hear, or what leaves the game, a line each.</summary>
 		public static readonly List<string> reports = new List<string>();
 		public static readonly List<string> logs = new List<string>();
-		public static readonly List<Exception> errors = new List<Exception>();
 		public static bool quit;
 
 		public static IReadOnlyList<GameObject> scene => objects;
@@ -43,7 +42,6 @@ namespace UnityEngine
 			invokes.Clear();
 			reports.Clear();
 			logs.Clear();
-			errors.Clear();
 			time = frame = 0;
 			quit = false;
 			Input.Set(false, false, Vector3.zero);
@@ -153,11 +151,7 @@ namespace UnityEngine
 			}
 		}
 
-		static void Error(Exception e)
-		{
-			Console.Error.WriteLine(e);
-			errors.Add(e);
-		}
+		static void Error(Exception e) => Console.Error.WriteLine(e);
 
 		internal static Coroutine Start(MonoBehaviour owner, IEnumerator routine, string methodName)
 		{
