@@ -101,8 +101,9 @@ public class GameScene
 		{
 			var item = Make("girl_" + slots[slot].Substring(2), girl.obj_girl.transform).AddComponent<Girl_Item>();
 			item.m_spr_ren = item.gameObject.AddComponent<SpriteRenderer>();
-			int category = slot == Girl.d_swimwear2 ? Girl.d_swimwear1 : slot;
-			item.ml_items_on_start_location = m_categories.Select(c => slot == Girl.b_hair_back || slot == Girl.b_hair_front || c.Contains(category)).ToList();
+			// Slot 9, the second half of marriage's two-part item, has no choice of its own: it takes
+			// slot 8's (Girl.f_setSprite). So it is no location's start slot, and shows when slot 8 is picked.
+			item.ml_items_on_start_location = m_categories.Select(c => slot == Girl.b_hair_back || slot == Girl.b_hair_front || c.Contains(slot)).ToList();
 			girl.ml_girl_items.Add(item);
 		}
 		Fill(girl, 0);

@@ -85,16 +85,23 @@ public class LocationTests
 		Assert.Contains("particles_2 plays", Host.reports);
 	}
 
+	/// <summary>For each slot the location starts with but back hair, taps its category and the task's icon.</summary>
+	static void DressForTask(GameScene game)
+	{
+		int location = View.m_currentScene - View.m_scene_office;
+		foreach (Girl_Item slot in game.girl.ml_girl_items.Skip(1).Where(s => s.ml_items_on_start_location[location]))
+		{
+			string category = slot.name.Substring(5);
+			game.Tap(category == "hair_front" ? "hair" : category == "swimwear1" ? "swimwear" : category);
+			game.Tap((category == "hair_front" ? "icon_hair_" : GameScene.locations[location] + "_" + category.Replace("swimwear", "perch") + "_") + (slot.m_generatedNum + 1));
+		}
+	}
+
 	[Fact]
 	public void Job20_DressingTheTaskOutfitOpensTheTaskWithStars()
 	{
 		GameScene game = Office();
-		foreach (Girl_Item slot in game.girl.ml_girl_items.Skip(1).Where(s => s.ml_items_on_start_location[0]))
-		{
-			string category = slot.name.Substring(5);
-			game.Tap(category == "hair_front" ? "hair" : category);
-			game.Tap((category == "hair_front" ? "icon_hair_" : "office_" + category + "_") + (slot.m_generatedNum + 1));
-		}
+		DressForTask(game);
 		Assert.True(game.task.obj_task.activeSelf);
 		Assert.Contains("sounds plays player_AllRight at volume 1", Host.reports);
 		Assert.False(game.girl.m_taskIsRecieved);
@@ -104,6 +111,15 @@ public class LocationTests
 		Assert.Null(game.girl.m_star_sprren.sprite);
 		game.Tap("close");
 		Assert.True(game.girl.m_taskIsRecieved);
+	}
+
+	[Fact]
+	public void TheMarriageTaskCanBeFinishedByTaps()
+	{
+		GameScene game = Play.Launch();
+		Play.Open(game, View.m_scene_marriage);
+		DressForTask(game);
+		Assert.True(game.task.obj_task.activeSelf);
 	}
 
 	[Fact]
