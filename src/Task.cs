@@ -51,9 +51,11 @@ public class Task : MonoBehaviour {
 				if (mc_button_item.m_index == but_close) {
 					obj_task.SetActive(false);
 					mc_girl.f_turnOffTask();
-					// The dressed figure under girl is removed, and ready_girl is shown in its
-					// place.
-					Destroy(girl.transform.GetChild(0).gameObject);
+					// The dressed figure under girl, if Ready put one there, is removed, and
+					// ready_girl is shown in its place.
+					if (girl.transform.childCount > 0) {
+						Destroy(girl.transform.GetChild(0).gameObject);
+					}
 					ready_girl.SetActive(true);
 				} else if (mc_button_item.m_index == but_facebook) {
 					mc_view.f_FB_Login();

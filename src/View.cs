@@ -161,6 +161,10 @@ public class View : MonoBehaviour {
 				if (m_taskIsTurnedOn) {
 					mc_task.obj_task.SetActive(false);
 					mc_girl.f_turnOffTask();
+					if (girl.transform.childCount > 0) {
+						Destroy(girl.transform.GetChild(0).gameObject);
+					}
+					ready_girl.SetActive(true);
 				} else {
 					mc_girl.m_taskIsRecieved = false;
 					f_changeLocation(m_scene_chooseLocation);

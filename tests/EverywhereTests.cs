@@ -14,6 +14,8 @@ public class EverywhereTests
 		game.Tap("ready");
 		game.Back();
 		Assert.False(game.task.obj_task.activeSelf);
+		Assert.True(game.girlRoot.activeSelf);
+		Assert.Equal(0, game.girlForTask.transform.childCount);
 		Assert.Equal(View.m_scene_office, View.m_currentScene);
 		game.Back();
 		Assert.Equal(View.m_scene_chooseLocation, View.m_currentScene);

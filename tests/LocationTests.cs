@@ -111,6 +111,7 @@ public class LocationTests
 		Assert.Null(game.girl.m_star_sprren.sprite);
 		game.Tap("close");
 		Assert.True(game.girl.m_taskIsRecieved);
+		Assert.DoesNotContain(Host.logs, l => l.Contains("Exception"));
 	}
 
 	[Fact]

@@ -151,7 +151,12 @@ namespace UnityEngine
 			}
 		}
 
-		static void Error(Exception e) => Console.Error.WriteLine(e);
+		/// <summary>To standard error, and to the console's logs beside Debug.Log's lines, as in Unity.</summary>
+		static void Error(Exception e)
+		{
+			Console.Error.WriteLine(e);
+			logs.Add(e.ToString());
+		}
 
 		internal static Coroutine Start(MonoBehaviour owner, IEnumerator routine, string methodName)
 		{
