@@ -32,6 +32,8 @@ public class GameScene
 		var camera = Make("Main Camera", null, 0, 0, -5);
 		camera.tag = "MainCamera";
 		camera.AddComponent<Camera>().orthographicSize = 3.6f;
+		// A panel's collider covers the whole screen, so that a tap reaches only its own buttons.
+		var wholeScreen = new Vector3(7.2f * UnityEngine.Screen.width / UnityEngine.Screen.height, 7.2f, 1);
 		var scripts = Make("scripts");
 		scripts.tag = "scripts";
 		view = scripts.AddComponent<View>();
@@ -81,7 +83,8 @@ public class GameScene
 		chooseLocation.obj_location.GetComponent<BoxCollider>().size = new Vector3(1.2f, 1.2f, 1);
 		Button("but_back", choice.transform, -5.5f, 3, Scene.m_but_back);
 		Make("but_rating", choice.transform, 5.5f, 3, -0.5f, "rating", "rating");
-		var rating = Make("rating_panel", choice.transform, 0, 0, -2, "rating_panel", null);
+		var rating = Make("rating_panel", choice.transform, 0, 0, -2, "rating_panel", "Untagged");
+		rating.GetComponent<BoxCollider>().size = wholeScreen;
 		rating.SetActive(false);
 		Ocenka ocenka = view.mc_ocenka = chooseLocation.mc_ocenka = rating.AddComponent<Ocenka>();
 		ocenka.obj_ocenka = rating;
@@ -126,7 +129,8 @@ public class GameScene
 		Fill(cupboard, 1.6f);
 
 		// The task panel: close, facebook and photo, the stars and the place for the girl's copy.
-		var taskPanel = Make("obj_task", null, 0, 0, -2, "task_panel", null);
+		var taskPanel = Make("obj_task", null, 0, 0, -2, "task_panel", "Untagged");
+		taskPanel.GetComponent<BoxCollider>().size = wholeScreen;
 		taskPanel.SetActive(false);
 		task = view.mc_task = girl.mc_task = taskPanel.AddComponent<Task>();
 		task.obj_task = taskPanel;

@@ -31,6 +31,23 @@ public class EverywhereTests
 	}
 
 	[Fact]
+	public void AnOpenPanelTakesTheTapsMeantForWhatLiesUnderIt()
+	{
+		GameScene game = Play.Launch();
+		Play.Open(game, View.m_scene_office);
+		game.Tap("ready");
+		game.Tap("back");
+		game.Tap("ready");
+		Assert.Equal(View.m_scene_office, View.m_currentScene);
+		Assert.Equal(1, game.girlForTask.transform.childCount);
+		game.Tap("close");
+		game.Tap("back");
+		game.Tap("rating");
+		game.Tap("location_office");
+		Assert.Equal(View.m_scene_chooseLocation, View.m_currentScene);
+	}
+
+	[Fact]
 	public void Job27_RemovingAdsHidesTheBannerAndLaterLaunchesSetUpNone()
 	{
 		GameScene game = Play.Launch();
