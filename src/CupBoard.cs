@@ -667,6 +667,18 @@ public class CupBoard : MonoBehaviour {
 				
 			}
 			
+			// Slots past the hair icons lose what the last category left in them.
+			for(int i=ml_spr_hair.Count;i<ml_cupboard_items.Count;i++)
+			{
+				
+				ml_cupboard_items[i].m_spr.sprite=null;
+				
+				ml_cupboard_items1[i].m_spr.sprite=null;
+				
+				Destroy(ml_cupboard_items[i].gameObject.GetComponent<BoxCollider>());
+				
+			}
+			
 		}
 		else
 		{

@@ -57,6 +57,13 @@ public class LocationTests
 		Assert.Equal(0.45f, game.cupboard.ml_cupboard_items[1].transform.localScale.x);
 		Assert.Equal(1, Scroll(game));
 		Assert.Contains("sounds plays player_PushButton_Other at volume 0.4", Host.reports);
+		// With more dresses than hair, going back to hair empties the slot past the hair icons.
+		game.girl.ml_office_dress.Add(new Sprite("office_dress_4"));
+		game.cupboard.ml_v_office_dress.Add(new Vector3(1.6f, -4.2f, 0));
+		game.Tap("dress");
+		game.Tap("hair");
+		Assert.Null(Icon(game, 3));
+		Assert.Null(game.cupboard.ml_cupboard_items[3].GetComponent<BoxCollider>());
 	}
 
 	[Fact]
