@@ -275,15 +275,15 @@ public class ChooseLocation : MonoBehaviour {
 			yield return new WaitForSeconds(0.02f);
 			_counter++;			
 			obj_scroll.position = new Vector3(obj_scroll.position.x + _step,obj_scroll.localPosition.y,obj_scroll.localPosition.z);
-			// These world-space guards reset the strip if a step overshoots the range.
+			// These world-space guards put the strip at the nearest end if a step lies past the range.
 			if(obj_scroll.position.x < - 6.1f)
 			{
-				obj_scroll.position = m_startPos;
+				obj_scroll.position = new Vector3(-6,obj_scroll.position.y,0);
 				break;
 			}
 			else if(obj_scroll.position.x > 0.1f)
 			{
-				obj_scroll.position = new Vector3(-6,obj_scroll.position.y,0);
+				obj_scroll.position = m_startPos;
 				break;
 			}
 		}

@@ -16,6 +16,11 @@ public class ChoiceTests
 		Assert.Equal(-1.5f, Strip(game), 0.1f);
 		Assert.True(game.chooseLocation.ml_locations[1].m_isCanPushed);
 		Assert.False(game.chooseLocation.ml_locations[0].m_isCanPushed);
+		// Pulled past either end, it settles back at that end.
+		game.Drag("location_marriage", 2, 0, 400);
+		Assert.Equal(0, Strip(game), 0.1f);
+		game.Drag("location_office", -7, 0, 400);
+		Assert.Equal(-6, Strip(game), 0.1f);
 	}
 
 	[Fact]
