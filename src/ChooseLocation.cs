@@ -85,6 +85,8 @@ public class ChooseLocation : MonoBehaviour {
 			if(Input.GetMouseButtonDown(0))
 			{
 				StopCoroutine("continueMoving");
+				// A new press has no speed until it moves, so a plain tap is never a flick.
+				m_X_deltaPosition = 0;
 
 				m_ray					 = Camera.main.ScreenPointToRay(Input.mousePosition);
 				if( Physics.Raycast (m_ray,out m_hit, 10 ))

@@ -78,6 +78,14 @@ public class ChoiceTests
 		game.Tap("play");
 		game.Drag("location_office", -0.5f, 0);
 		Assert.Equal(-1.5f, Strip(game), 0.1f);
+		// After a flick, a tap on empty space snaps to the nearest slot, not by the old flick.
+		game.Tap("location_marriage");
+		game.Tap("back");
+		Input.Set(true, false, new Vector3(10, 10, 0));
+		Host.Frame(GameScene.frame);
+		Input.Set(false, true, new Vector3(10, 10, 0));
+		game.Wait(1.5f);
+		Assert.Equal(-1.5f, Strip(game), 0.1f);
 		game.Drag("location_marriage", 0.5f, 0, 400);
 		Assert.Equal(-1.5f, Strip(game), 0.1f);
 		game.Drag("location_marriage", -4.3f, 0);
