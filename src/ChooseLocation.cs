@@ -232,7 +232,7 @@ public class ChooseLocation : MonoBehaviour {
 					}
 
 
-					m_delta_moving = Camera.main.ScreenToWorldPoint(touch.position).x - m_delta_position - obj_scroll.position.x;
+					m_delta_moving = Camera.main.ScreenToWorldPoint(touch.position).x - m_delta_position - obj_scroll.localPosition.x;
 					m_X_deltaPosition =  touch.deltaPosition.x;
 	
 					if(obj_scroll.localPosition.x > 0)

@@ -507,7 +507,7 @@ public class CupBoard : MonoBehaviour {
 
 					}
 
-					m_delta_moving=Camera.main.ScreenToWorldPoint(touch.position).y-m_delta_position-tr_scroll.position.y;
+					m_delta_moving=Camera.main.ScreenToWorldPoint(touch.position).y-m_delta_position-tr_scroll.localPosition.y;
 
 					// Clamps the scroll to the range [1, limit]. For example, with limit 7.69 and
 					// y 7.5, a move of +0.5 snaps to 7.69. A result exactly equal to 1 or to the

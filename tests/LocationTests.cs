@@ -72,6 +72,10 @@ public class LocationTests
 		GameScene game = Office();
 		game.Drag("icon_hair_1", 0, 1);
 		Assert.Equal(2, Scroll(game), 3);
+		// It follows the finger as well when the cupboard does not sit at y = 0.
+		game.cupboard.obj_cupboard.transform.position += new Vector3(0, 0.5f, 0);
+		game.Drag("icon_hair_1", 0, 1);
+		Assert.Equal(3, Scroll(game), 3);
 	}
 
 	[Fact]
