@@ -689,6 +689,9 @@ public class CupBoard : MonoBehaviour {
 				{
 					
 					
+					// Only hair has a back layer, so every other category clears it.
+					ml_cupboard_items1[i].m_spr.sprite=null;
+					
 					// These two scene and category pairs take their icons from this panel's own
 					// lists instead of from the girl's sprites.
 					if(View.m_currentScene==6 && _item==8)
@@ -705,11 +708,7 @@ public class CupBoard : MonoBehaviour {
 					}
 					else
 					{
-						// The back layer is cleared here. In the swimwear and flowers branches it
-						// keeps whatever sprite it had before.
 						ml_cupboard_items[i].m_spr.sprite=mc_girl.md_girls_scenes[View.m_currentScene][_item][i];
-						
-						ml_cupboard_items1[i].m_spr.sprite=null;
 
 					}
 
