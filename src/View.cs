@@ -212,9 +212,10 @@ public class View : MonoBehaviour {
 	}
 
 	public void f_saveData() {
-		// The first-play day is written only once, while the loaded value is still negative.
+		// The first-play day is written only once, while the day is still negative.
 		if (stat_dayToday < 0) {
-			PlayerPrefs.SetInt("DayToday", f_GetDayNow());
+			stat_dayToday = f_GetDayNow();
+			PlayerPrefs.SetInt("DayToday", stat_dayToday);
 		}
 		PlayerPrefs.SetInt("SetRating", stat_setRating);
 		PlayerPrefs.SetInt("Serv", stat_serv);
