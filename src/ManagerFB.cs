@@ -235,6 +235,7 @@ public class ManagerFB : MonoBehaviour {
 		tex.Apply ();
 
 		byte[] screenshot = tex.EncodeToPNG();
+		Destroy(tex);
 		WWWForm wwwForm = new WWWForm();
 		wwwForm.AddBinaryData("image", screenshot, "girl.png");
 		// include a message that will accompany your image
