@@ -245,6 +245,10 @@ public class ChooseLocation : MonoBehaviour {
 					{
 						m_delta_moving_K = 1 + (obj_scroll.localPosition.x - m_RightPosition);
 					}
+					else
+					{
+						m_delta_moving_K = 1;
+					}
 					obj_scroll.localPosition = new Vector3(obj_scroll.localPosition.x + m_delta_moving*m_delta_moving_K,obj_scroll.localPosition.y,obj_scroll.localPosition.z);
 				}
 			}
