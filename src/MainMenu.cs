@@ -71,7 +71,7 @@ public class MainMenu : MonoBehaviour {
 
         else if (Input.GetMouseButtonUp(0) && m_isClicked)
         {
-            mc_audio.f_playPlayer(0);
+            mc_audio.f_playPlayer(Audio.clip_player_PushButton);
 
             m_isClicked = false;
 

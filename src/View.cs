@@ -146,7 +146,7 @@ public class View : MonoBehaviour {
 		// open, otherwise it goes to the main menu. Anywhere else it closes the task if open,
 		// otherwise it returns to location choice.
 		if (Input.GetKeyDown(KeyCode.Escape)) {
-			mc_audio.f_playPlayer(0);
+			mc_audio.f_playPlayer(Audio.clip_player_PushButton);
 			if (m_currentScene == m_scene_mainMenu) {
 				GAB.f_Track_Session(false);
 				Application.Quit();
@@ -188,22 +188,22 @@ public class View : MonoBehaviour {
 		mc_girl.f_changeLocation(_scene);
 		mc_cupboard.f_changeLocation(_scene);
 		if (_scene == m_scene_mainMenu) {
-			mc_audio.f_playBack(0);
+			mc_audio.f_playBack(Audio.clip_back_MainMenu);
 		} else if (_scene == m_scene_chooseLocation) {
-			mc_audio.f_playBack(1);
+			mc_audio.f_playBack(Audio.clip_back_ChooseLocation);
 			mc_choose_location.f_allAgain();
 		} else if (_scene == m_scene_office) {
-			mc_audio.f_playBack(2);
+			mc_audio.f_playBack(Audio.clip_back_Scene_1);
 		} else if (_scene == m_scene_marriage) {
-			mc_audio.f_playBack(3);
+			mc_audio.f_playBack(Audio.clip_back_Scene_2);
 		} else if (_scene == m_scene_shop) {
-			mc_audio.f_playBack(4);
+			mc_audio.f_playBack(Audio.clip_back_Scene_3);
 		} else if (_scene == m_scene_bowling) {
-			mc_audio.f_playBack(5);
+			mc_audio.f_playBack(Audio.clip_back_Scene_4);
 		} else if (_scene == m_scene_beach) {
-			mc_audio.f_playBack(6);
+			mc_audio.f_playBack(Audio.clip_back_Scene_5);
 		} else if (_scene == m_scene_disco) {
-			mc_audio.f_playBack(7);
+			mc_audio.f_playBack(Audio.clip_back_Scene_6);
 		}
 		// Leaving for the main menu never saves.
 		if (_scene != m_scene_mainMenu) {
