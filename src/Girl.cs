@@ -203,25 +203,25 @@ public class Girl : MonoBehaviour {
     public void f_changeLocation(int _scene)
     {
         
-        // Scene 0 and the cupboard hide the character, and nothing below runs.
-        if (_scene == 0 || _scene == View.m_scene_chooseLocation)
+        // The main menu and location choice hide the character, and nothing below runs.
+        if (_scene == View.m_scene_mainMenu || _scene == View.m_scene_chooseLocation)
         {
             obj_girl.SetActive(false);
             return;
         }
 
-        // The shop swaps draw order so slot 3 sits above slot 5; other scenes put slot 3 at 9 and
-        // slot 5 at 7.
+        // The shop swaps draw order so the bottom sits above the dress; other scenes put the bottom
+        // at 9 and the dress at 7.
         if(_scene == View.m_scene_shop)
         {
-            ml_girl_items[5].GetComponent<SpriteRenderer>().sortingOrder = 9;
-            ml_girl_items[3].GetComponent<SpriteRenderer>().sortingOrder = 10;
+            ml_girl_items[d_dress].GetComponent<SpriteRenderer>().sortingOrder = 9;
+            ml_girl_items[d_down].GetComponent<SpriteRenderer>().sortingOrder = 10;
         }
 
         else
         {
-            ml_girl_items[5].GetComponent<SpriteRenderer>().sortingOrder = 7;
-            ml_girl_items[3].GetComponent<SpriteRenderer>().sortingOrder = 9;
+            ml_girl_items[d_dress].GetComponent<SpriteRenderer>().sortingOrder = 7;
+            ml_girl_items[d_down].GetComponent<SpriteRenderer>().sortingOrder = 9;
         }
 
 
@@ -374,7 +374,7 @@ public class Girl : MonoBehaviour {
     {
         // One random index serves both hair slots, so both hair lists should have the same count;
         // an empty front list gives index 0 and later indexing fails.
-        int _num = Random.Range(0, md_hair[0].Count);
+        int _num = Random.Range(0, md_hair[b_hair_back].Count);
 
         for (int i = 0; i < ml_girl_items.Count; i++)
         {
