@@ -23,13 +23,13 @@ public class Anime : MonoBehaviour
 	
 	void Awake()
 	{
-		// Scene numbers start at 2; the same numbers are the ones f_setSprites branches on.
-		md_anime[2] = ml_anime_office;
-		md_anime[3] = ml_anime_marriage;
-		md_anime[4] = ml_anime_shop;
-		md_anime[5] = ml_anime_bowling;
-		md_anime[6] = ml_anime_beach;
-		md_anime[7] = ml_anime_disco;
+		// Keyed by scene, the same scenes that f_setSprites branches on.
+		md_anime[View.m_scene_office] = ml_anime_office;
+		md_anime[View.m_scene_marriage] = ml_anime_marriage;
+		md_anime[View.m_scene_shop] = ml_anime_shop;
+		md_anime[View.m_scene_bowling] = ml_anime_bowling;
+		md_anime[View.m_scene_beach] = ml_anime_beach;
+		md_anime[View.m_scene_disco] = ml_anime_disco;
 	}
 
 	// Use this for initialization
@@ -56,14 +56,14 @@ public class Anime : MonoBehaviour
 
 	public void f_setSprites(int _scene)
 	{
-		if (_scene == 3)
+		if (_scene == View.m_scene_marriage)
 		{
 			// Stopping before Play restarts the effect from its beginning when the scene is chosen
 			// again.
 			ps2.Stop();
 			ps3.Stop();
 			ps2.renderer.sortingLayerID = spr.sortingLayerID;
-			// Copying spr's layer and adding 50 keeps the particles drawn in front of spr; scene 4
+			// Copying spr's layer and adding 50 keeps the particles drawn in front of spr; the shop
 			// uses only 5.
 			ps2.renderer.sortingOrder = spr.sortingOrder + 50;
 			ps3.renderer.sortingLayerID = spr.sortingLayerID;
@@ -71,21 +71,21 @@ public class Anime : MonoBehaviour
 			ps3.Play ();
 			ps2.Play ();
 		}
-		else if (_scene == 4)
+		else if (_scene == View.m_scene_shop)
 		{
 			ps6.Stop();
 			ps6.renderer.sortingLayerID = spr.sortingLayerID;
 			ps6.renderer.sortingOrder = spr.sortingOrder + 5;
 			ps6.Play ();
 		}
-		else if (_scene == 6)
+		else if (_scene == View.m_scene_beach)
 		{
 			ps5.Stop();
 			ps5.renderer.sortingLayerID = spr.sortingLayerID;
 			ps5.renderer.sortingOrder = spr.sortingOrder + 50;
 			ps5.Play ();
 		}
-		else if (_scene == 5)
+		else if (_scene == View.m_scene_bowling)
 		{
 			ps4.Stop();
 			ps4.renderer.sortingLayerID = spr.sortingLayerID;
@@ -94,7 +94,7 @@ public class Anime : MonoBehaviour
 		}
 		else
 		{
-			// Any scene other than 3, 4, 5 or 6 lands here, including 2, 7 and unmapped values.
+			// Any scene other than marriage, shop, bowling or beach lands here, office and disco too.
 			ps.Stop();
 			ps1.Stop();
 			ps.renderer.sortingLayerID = spr.sortingLayerID;
