@@ -52,7 +52,8 @@ public class CupBoard : MonoBehaviour {
 	Dictionary<int, float> md_max_disco=new Dictionary<int,float>();
 
 	/// <summary>
-	/// Keyed by scene number (2 to 6). Scenes 0 and 1 have no cupboard, so they have no entry.
+	/// Keyed by scene, office to beach. The main menu and location choice have no cupboard, so they
+	/// have no entry.
 	/// </summary>
 	Dictionary<int, Dictionary<int, float>> md_maxi=new Dictionary<int,Dictionary<int, float>>();
 
@@ -81,8 +82,8 @@ public class CupBoard : MonoBehaviour {
 
 
 	/// <summary>
-	/// Icon scale keyed by item category, not by scene. Category 7 is not listed because the hair
-	/// branch always uses scale 1.
+	/// Icon scale keyed by item category, not by scene. Hair is not listed because its branch always
+	/// uses scale 1.
 	/// </summary>
 	public Dictionary<int,float> md_scale_girls_scenes=new Dictionary<int, float>();
 
@@ -284,140 +285,138 @@ public class CupBoard : MonoBehaviour {
 	void Start () 
 	{
 
-		md_max_office[7] = 7.69f;
+		md_max_office[Girl.b_hair_front] = 7.69f;
 
-		md_max_office[6] = 6.94f;
+		md_max_office[Girl.d_flowers] = 6.94f;
 
-		md_max_office[5] = 17.01f;
+		md_max_office[Girl.d_dress] = 17.01f;
 
-		md_max_office[1] = 6.12f;
-
-
-
-		md_max_marriage[7] = 7.69f;
-
-		md_max_marriage[4] = 7.36f;
-
-		md_max_marriage[8] = 3.44f;
-
-		md_max_marriage[3] = 8.49f;
+		md_max_office[Girl.d_earrings_necklaces] = 6.12f;
 
 
 
-		md_max_shop[5] = 5.84f;
+		md_max_marriage[Girl.b_hair_front] = 7.69f;
 
-		md_max_shop[3] = 5.79f;
+		md_max_marriage[Girl.d_up] = 7.36f;
 
-		md_max_shop[7] = 7.69f;
+		md_max_marriage[Girl.d_swimwear1] = 3.44f;
 
-		md_max_shop[2] = 7.01f;
-
-		md_max_shop[4] = 5.79f;
+		md_max_marriage[Girl.d_down] = 8.49f;
 
 
 
-		md_max_bowling[7] = 7.69f;
+		md_max_shop[Girl.d_dress] = 5.84f;
 
-		md_max_bowling[5] = 3.34f;
+		md_max_shop[Girl.d_down] = 5.79f;
 
-		md_max_bowling[2] = 3.96f;
+		md_max_shop[Girl.b_hair_front] = 7.69f;
+
+		md_max_shop[Girl.d_shoes] = 7.01f;
+
+		md_max_shop[Girl.d_up] = 5.79f;
 
 
 
-		md_max_beach[5] = 3.34f;
+		md_max_bowling[Girl.b_hair_front] = 7.69f;
 
-		md_max_beach[7] = 7.69f;
+		md_max_bowling[Girl.d_dress] = 3.34f;
 
-		md_max_beach[2] = 3.96f;
+		md_max_bowling[Girl.d_shoes] = 3.96f;
+
+
+
+		md_max_beach[Girl.d_dress] = 3.34f;
+
+		md_max_beach[Girl.b_hair_front] = 7.69f;
+
+		md_max_beach[Girl.d_shoes] = 3.96f;
 
 
 
 		// Scene numbers here must match View.m_currentScene. Update indexes these tables with no
 		// key check, so a missing scene or category throws KeyNotFoundException.
-		md_maxi[2] = md_max_office;
+		md_maxi[View.m_scene_office] = md_max_office;
 
-		md_maxi[3] = md_max_marriage;
+		md_maxi[View.m_scene_marriage] = md_max_marriage;
 
-		md_maxi[4] = md_max_shop;
+		md_maxi[View.m_scene_shop] = md_max_shop;
 
-		md_maxi[5] = md_max_bowling;
+		md_maxi[View.m_scene_bowling] = md_max_bowling;
 
-		md_maxi[6] = md_max_beach;
+		md_maxi[View.m_scene_beach] = md_max_beach;
 
 
 
-		md_scale_girls_scenes[5] = 0.45f;
+		md_scale_girls_scenes[Girl.d_dress] = 0.45f;
 
-		md_scale_girls_scenes[4] = 0.7f;
+		md_scale_girls_scenes[Girl.d_up] = 0.7f;
 
-		md_scale_girls_scenes[3] = 0.6f;
+		md_scale_girls_scenes[Girl.d_down] = 0.6f;
 
-		md_scale_girls_scenes[1] = 1.3f;
+		md_scale_girls_scenes[Girl.d_earrings_necklaces] = 1.3f;
 
-		md_scale_girls_scenes[2] = 1.1f;
+		md_scale_girls_scenes[Girl.d_shoes] = 1.1f;
 
-		md_scale_girls_scenes[2] = 1.1f;
+		md_scale_girls_scenes[Girl.d_flowers] = 1.1f;
 
-		md_scale_girls_scenes[6] = 1.1f;
-
-		md_scale_girls_scenes[8] = 1f;
+		md_scale_girls_scenes[Girl.d_swimwear1] = 1f;
 
 
 
 
-		md_v_office_sprites[6] = ml_v_office_flowers;
+		md_v_office_sprites[Girl.d_flowers] = ml_v_office_flowers;
 
-		md_v_office_sprites[5] = ml_v_office_dress;
+		md_v_office_sprites[Girl.d_dress] = ml_v_office_dress;
 
-		md_v_office_sprites[1] = ml_v_office_earrings_necklaces;
+		md_v_office_sprites[Girl.d_earrings_necklaces] = ml_v_office_earrings_necklaces;
 
 
 
 
 
-		md_v_marriage_sprites[4] = ml_v_marriage_up;
+		md_v_marriage_sprites[Girl.d_up] = ml_v_marriage_up;
 
-		md_v_marriage_sprites[8] = ml_v_marriage_perch1;
+		md_v_marriage_sprites[Girl.d_swimwear1] = ml_v_marriage_perch1;
 
-		md_v_marriage_sprites[3] = ml_v_marriage_down;
-
-
-
-
-
-		md_v_shop_sprites[3] = ml_v_shop_down;
-
-		md_v_shop_sprites[5] = ml_v_shop_dress;
-
-		md_v_shop_sprites[2] = ml_v_shop_shoes;
-
-		md_v_shop_sprites[4] = ml_v_shop_up;
+		md_v_marriage_sprites[Girl.d_down] = ml_v_marriage_down;
 
 
 
 
-		md_v_bowling_sprites[5] = ml_v_bowling_dress;
 
-		md_v_bowling_sprites[2] = ml_v_bowling_shoes;
+		md_v_shop_sprites[Girl.d_down] = ml_v_shop_down;
 
+		md_v_shop_sprites[Girl.d_dress] = ml_v_shop_dress;
 
+		md_v_shop_sprites[Girl.d_shoes] = ml_v_shop_shoes;
 
-		md_v_beach_sprites[5] = ml_v_beach_dress;
-
-		md_v_beach_sprites[2] = ml_v_beach_shoes;
-
+		md_v_shop_sprites[Girl.d_up] = ml_v_shop_up;
 
 
 
-		md_v_girls_scenes[2]=md_v_office_sprites;
 
-		md_v_girls_scenes[3]=md_v_marriage_sprites;
+		md_v_bowling_sprites[Girl.d_dress] = ml_v_bowling_dress;
 
-		md_v_girls_scenes[4]=md_v_shop_sprites;
+		md_v_bowling_sprites[Girl.d_shoes] = ml_v_bowling_shoes;
 
-		md_v_girls_scenes[5]=md_v_bowling_sprites;
 
-		md_v_girls_scenes[6]=md_v_beach_sprites;
+
+		md_v_beach_sprites[Girl.d_dress] = ml_v_beach_dress;
+
+		md_v_beach_sprites[Girl.d_shoes] = ml_v_beach_shoes;
+
+
+
+
+		md_v_girls_scenes[View.m_scene_office]=md_v_office_sprites;
+
+		md_v_girls_scenes[View.m_scene_marriage]=md_v_marriage_sprites;
+
+		md_v_girls_scenes[View.m_scene_shop]=md_v_shop_sprites;
+
+		md_v_girls_scenes[View.m_scene_bowling]=md_v_bowling_sprites;
+
+		md_v_girls_scenes[View.m_scene_beach]=md_v_beach_sprites;
 
 
 
@@ -435,8 +434,8 @@ public class CupBoard : MonoBehaviour {
 	void Update () 
 	{
 
-		// Input is ignored in scenes 0 and 1 and while either flag is set.
-		if(View.m_currentScene!=1 && View.m_currentScene!=0 && !isNentGo && !isCouratineGo)
+		// Input is ignored on the main menu and location choice and while either flag is set.
+		if(View.m_currentScene!=View.m_scene_chooseLocation && View.m_currentScene!=View.m_scene_mainMenu && !isNentGo && !isCouratineGo)
 		{
 			if (Input.GetMouseButtonDown(0))
 			{
@@ -560,7 +559,7 @@ public class CupBoard : MonoBehaviour {
 	{
 
 
-		if(_scene==0 || _scene==1)
+		if(_scene==View.m_scene_mainMenu || _scene==View.m_scene_chooseLocation)
 		{
 			
 			obj_cupboard.SetActive(false);
@@ -574,8 +573,8 @@ public class CupBoard : MonoBehaviour {
 			// Fixed spot for the girl in every outfit scene.
 			girl.transform.position=new Vector3(-0.637f, 0.23f, 0);
 			
-			// Every outfit scene opens on the hair category (7).
-			f_showSpritesOnCupBoard(7);
+			// Every outfit scene opens on the hair category.
+			f_showSpritesOnCupBoard(Girl.b_hair_front);
 			
 		}
 
@@ -638,7 +637,7 @@ public class CupBoard : MonoBehaviour {
 		
 		tr_scroll.localPosition=new Vector3(-0.8f, 1, -0.2f);
 		
-		if(_item==7)
+		if(_item==Girl.b_hair_front)
 		{
 			
 			// ml_spr_hair1, ml_v_hair_front and ml_v_hair_front1 must each be at least as long as
@@ -694,13 +693,13 @@ public class CupBoard : MonoBehaviour {
 					
 					// These two scene and category pairs take their icons from this panel's own
 					// lists instead of from the girl's sprites.
-					if(View.m_currentScene==6 && _item==8)
+					if(View.m_currentScene==View.m_scene_beach && _item==Girl.d_swimwear1)
 					{
 
 						ml_cupboard_items[i].m_spr.sprite=ml_spr_swimwear[i];
 
 					}
-					else if(View.m_currentScene==3 && _item==6)
+					else if(View.m_currentScene==View.m_scene_marriage && _item==Girl.d_flowers)
 					{
 
 						ml_cupboard_items[i].m_spr.sprite=ml_spr_flowers[i];
