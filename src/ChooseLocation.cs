@@ -79,7 +79,7 @@ public class ChooseLocation : MonoBehaviour {
 	void Update () {
 	
 		// Input is ignored while a snap is running, so a tap cannot start a second snap.
-		if(View.m_currentScene == 1 && !isNentGo && !isCouratineGo)
+		if(View.m_currentScene == View.m_scene_chooseLocation && !isNentGo && !isCouratineGo)
 		{
 			
 			if(Input.GetMouseButtonDown(0))
@@ -147,7 +147,7 @@ public class ChooseLocation : MonoBehaviour {
 					m_button_item_isClicked = false;
 
 
-					mc_view.f_changeLocation(0);
+					mc_view.f_changeLocation(View.m_scene_mainMenu);
 				}
 				else if(obj_scroll.localPosition.x > 0)
 				{
@@ -321,7 +321,6 @@ public class ChooseLocation : MonoBehaviour {
 
 		float _coordY = -0.1f;//старт
 		float _coordZ = -1f;//старт
-		float _step_X = 1.5f;
 
 		for(int i =0; i<ml_spr_locations.Count; i++)
 		{
@@ -329,10 +328,10 @@ public class ChooseLocation : MonoBehaviour {
 		tmp_go.transform.parent = m_scroll;
 		tmp_go.transform.localPosition = new Vector3(_coordX,_coordY,_coordZ);
 		ml_locations.Add(tmp_go.GetComponent<ChooseLocation_Item>());
-		// Item indices start at 2, so the first location gets 2.
-		tmp_go.GetComponent<ChooseLocation_Item>().f_start(i+2);
+		// Item indices are scene numbers, so the first location is the office.
+		tmp_go.GetComponent<ChooseLocation_Item>().f_start(i+View.m_scene_office);
 		tmp_go.GetComponent<ChooseLocation_Item>().m_location.sprite = ml_spr_locations[i];
-		_coordX+=_step_X;
+		_coordX+=m_step_x_for_create_map;
 		}
           // The limit comes from m_open_maps rather than the number created, so maps beyond it
           // cannot be reached by dragging.
