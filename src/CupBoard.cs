@@ -456,7 +456,7 @@ public class CupBoard : MonoBehaviour {
 
 						m_mapIsCleacked=true;
 
-						mc_cupboard_item=m_hit.collider.collider.GetComponent<CupBoard_Item>();
+						mc_cupboard_item=m_hit.collider.GetComponent<CupBoard_Item>();
 
 						// The item's y at press time, used later to tell a tap from a drag.
 						m_coord=mc_cupboard_item.transform.position.y;

@@ -62,7 +62,7 @@ public class MainMenu : MonoBehaviour {
             // Only colliders tagged "main_menu" within 10 units count as buttons.
             if (Physics.Raycast(m_ray, out m_hit, 10) && m_hit.collider.CompareTag("main_menu"))
             {
-                mc_item = m_hit.collider.collider.GetComponent<MainMenu_Item>();
+                mc_item = m_hit.collider.GetComponent<MainMenu_Item>();
 
                 mc_item.f_buttonDown();
                 m_isClicked = true;

@@ -54,7 +54,7 @@ public class Ocenka : MonoBehaviour {
 
             if (Physics.Raycast(m_ray, out m_hit, 10) && m_hit.collider.CompareTag("ocenka"))
             {
-                mc_button_item = m_hit.collider.collider.GetComponent<Button_Item>();
+                mc_button_item = m_hit.collider.GetComponent<Button_Item>();
 
                 mc_button_item.f_buttonDown();
                 m_button_item_isClicked = true;

@@ -55,7 +55,7 @@ public class Scene : MonoBehaviour {
             {
                 if (m_hit.collider.CompareTag("button"))
                 {
-                    mc_button_item = m_hit.collider.collider.GetComponent<Button_Item>();
+                    mc_button_item = m_hit.collider.GetComponent<Button_Item>();
 
                     mc_button_item.f_buttonDown();
                     m_isClicked = true;

@@ -37,7 +37,7 @@ public class Task : MonoBehaviour {
 			if (Physics.Raycast (m_ray, out m_hit, 10.0f)) {
 				if (m_hit.collider.CompareTag("button")) {
 					// Every collider tagged "button" is expected to carry a Button_Item.
-					mc_button_item = m_hit.collider.collider.GetComponent<Button_Item>() as Button_Item;
+					mc_button_item = m_hit.collider.GetComponent<Button_Item>();
 					mc_button_item.f_buttonDown();
 					m_button_item_isClicked = true;
 				}

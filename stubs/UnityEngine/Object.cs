@@ -125,7 +125,6 @@ namespace UnityEngine
 		public GameObject gameObject { get; internal set; }
 		public override string name { get => gameObject.name; set => gameObject.name = value; }
 		public Transform transform => gameObject.transform;
-		public Collider collider => GetComponent<Collider>();
 		public Renderer renderer => GetComponent<Renderer>();
 		public T GetComponent<T>() where T : Component => gameObject.GetComponent<T>();
 		public bool CompareTag(string tag) => gameObject.tag == tag;
