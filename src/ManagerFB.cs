@@ -3,9 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using Facebook.MiniJSON;
 
-
-using System.Runtime.Remoting;
-
 /// <summary>
 /// Wraps the Facebook SDK calls and reports login state to the View found on the object tagged
 /// "scripts".
@@ -14,19 +11,19 @@ public class ManagerFB : MonoBehaviour {
 
 	bool 					m_init;
 	public Dictionary<string, string> md_UserInfo = new Dictionary<string, string>();
-	View mc_menu;
+	View mc_view;
 
 	void Awake()
 	{
         // Throws at startup if no object carries the "scripts" tag or it has no View component.
-        mc_menu = GameObject.FindGameObjectWithTag("scripts").GetComponent<View>();
+        mc_view = GameObject.FindGameObjectWithTag("scripts").GetComponent<View>();
 	}
 
 
 
 	public void OnScore(FBResult _FBResult)
 	{
-		var result = FBUtil.DeserializeScores(_FBResult.Text);
+		FBUtil.DeserializeScores(_FBResult.Text);
 	}
 
 	
@@ -117,7 +114,7 @@ public class ManagerFB : MonoBehaviour {
 		}
 	
 		// Runs on both success and error, so the view always learns the current login state.
-		mc_menu.f_FB_OnInit(FB.IsLoggedIn);
+		mc_view.f_FB_OnInit(FB.IsLoggedIn);
 
 	}
 
@@ -127,12 +124,12 @@ public class ManagerFB : MonoBehaviour {
 		m_init = false;
 		FB.Logout();		
 		// The view is told the state after a short delay, not right after Logout returns.
-		Invoke("QWInterval",0.55f);
+		Invoke("LogoutCallback",0.55f);
 	}
 
-	void QWInterval()
+	void LogoutCallback()
 	{
-		mc_menu.f_FB_OnInit(FB.IsLoggedIn);
+		mc_view.f_FB_OnInit(FB.IsLoggedIn);
 	}
 	
 	public void FB_UserInfo()
@@ -252,7 +249,7 @@ public class ManagerFB : MonoBehaviour {
 
 	void CameraReStart()
 	{
-        mc_menu.f_fb_CameraReset();
+        mc_view.f_fb_CameraReset();
 	}
 
 	void OnScreenShot(FBResult _result)
