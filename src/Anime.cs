@@ -35,7 +35,7 @@ public class Anime : MonoBehaviour
 	// Use this for initialization
 	void Start()
 	{
-		f_createLocations();
+		f_createItems();
 	}
 	
 	// Update is called once per frame
@@ -43,7 +43,7 @@ public class Anime : MonoBehaviour
 	{
 	}
 
-	void f_createLocations()
+	void f_createItems()
 	{
 		for (int i = 0; i < 20; i++)
 		{

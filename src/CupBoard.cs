@@ -25,7 +25,7 @@ public class CupBoard : MonoBehaviour {
 
 	private CupBoard_Item mc_cupboard_item;
 
-	private bool m_mapIsCleacked;
+	private bool m_itemIsClicked;
 
 	[HideInInspector]
 	public bool isCouratineGo;
@@ -251,7 +251,7 @@ public class CupBoard : MonoBehaviour {
 
 
 	/// <summary>
-	/// Two parallel layers of 50 items, created in f_createLocations. The second layer is filled
+	/// Two parallel layers of 50 items, created in f_createItems. The second layer is filled
 	/// only for hair.
 	/// </summary>
 	public List<CupBoard_Item> ml_cupboard_items=new List<CupBoard_Item>();
@@ -270,7 +270,7 @@ public class CupBoard : MonoBehaviour {
 
 
 	/// <summary>
-	/// Filled in Start and not here, so that f_createLocations runs after the inspector lists are
+	/// Filled in Start and not here, so that f_createItems runs after the inspector lists are
 	/// set.
 	/// </summary>
 	void Awake ()
@@ -421,7 +421,7 @@ public class CupBoard : MonoBehaviour {
 
 
 
-		f_createLocations();
+		f_createItems();
 
 		
 
@@ -454,7 +454,7 @@ public class CupBoard : MonoBehaviour {
 					if(m_hit.collider.CompareTag("obj_cupboard_item") && !isCouratineGo)
 					{
 
-						m_mapIsCleacked=true;
+						m_itemIsClicked=true;
 
 						mc_cupboard_item=m_hit.collider.GetComponent<CupBoard_Item>();
 
@@ -470,10 +470,10 @@ public class CupBoard : MonoBehaviour {
 			else if (Input.GetMouseButtonUp(0))
 			{
 
-				if (m_mapIsCleacked)
+				if (m_itemIsClicked)
 				{
 					
-					m_mapIsCleacked=false;
+					m_itemIsClicked=false;
 					
 					// The item fires on release only if the press landed on an item and the list
 					// has not moved since.
@@ -490,7 +490,7 @@ public class CupBoard : MonoBehaviour {
 				if(touch.phase==TouchPhase.Moved)
 				{
 
-					if (m_mapIsCleacked)
+					if (m_itemIsClicked)
 					{
 						
 						// Moving more than 0.02 units turns the tap into a scroll, so no item is
@@ -498,7 +498,7 @@ public class CupBoard : MonoBehaviour {
 						if(mc_cupboard_item.transform.position.y-m_coord>0.02 || mc_cupboard_item.transform.position.y-m_coord<-0.02)
 						{
 							
-							m_mapIsCleacked=false;
+							m_itemIsClicked=false;
 							
 
 						}
@@ -588,7 +588,7 @@ public class CupBoard : MonoBehaviour {
 
 
 
-	private void f_createLocations()
+	private void f_createItems()
 	{
 
 		// 50 is the most icons any category can show. The sprite and position lists must not
