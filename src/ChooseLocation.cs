@@ -190,26 +190,26 @@ public class ChooseLocation : MonoBehaviour {
 						}
 						else
 						{
-							// _y is the offset past the slot; for x = -2.3, _y is -0.8, below
+							// _x is the offset past the slot; for x = -2.3, _x is -0.8, below
 							// -0.75, so it snaps to -3.0.
-							float _y =  obj_scroll.localPosition.x - m_step_x_for_create_map*_num;
+							float _x =  obj_scroll.localPosition.x - m_step_x_for_create_map*_num;
 
-							if (_y < -1*m_step_x_for_create_map/2)
+							if (_x < -1*m_step_x_for_create_map/2)
 							{
 								if (_num*-1 < (m_open_maps - 1)) 
 								{
-									_y = m_step_x_for_create_map*(_num - 1);
+									_x = m_step_x_for_create_map*(_num - 1);
 								}
 								else
 								{
-									_y = m_step_x_for_create_map*_num;
+									_x = m_step_x_for_create_map*_num;
 								}//обратный отсчет пачему то, поэтому и -1
 							}
 							else
 							{
-								_y = m_step_x_for_create_map*_num;
+								_x = m_step_x_for_create_map*_num;
 							}
-								x_finish = _y;
+								x_finish = _x;
 						}
 						StartCoroutine("continueMoving");
 				}

@@ -416,7 +416,7 @@ public class Girl : MonoBehaviour {
     {
         mc_anime.f_setSprites(View.m_currentScene);
 
-        bool _bool = true;
+        bool _isDressed = true;
 
         // Only slots visible in the current scene count; hidden slots never block completion.
         for (int i = 0; i < ml_girl_items.Count; i++)
@@ -425,12 +425,12 @@ public class Girl : MonoBehaviour {
             {
                 if (!ml_girl_items[i].f_ifCurrentDressedOn())
                 {
-                    _bool = false;
+                    _isDressed = false;
                 }
             }
         }
 
-        if (_bool)
+        if (_isDressed)
         {
             // Cleared first so the next f_turnOffTask generates a fresh outfit.
             m_taskIsRecieved = false;
