@@ -6,8 +6,8 @@ using UnityEngine;
 public class Scene : MonoBehaviour {
 
     /// <summary>
-    /// Button indices below m_but_back open a cupboard category; m_but_back returns to the
-    /// cupboard.
+    /// Button indices below m_but_back open a cupboard category; m_but_back returns to
+    /// location choice.
     /// </summary>
     public const int m_but_earrings_necklaces = 1;
     public const int m_but_shoes = 2;
